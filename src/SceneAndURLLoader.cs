@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SceneAndURLLoader : MonoBehaviour {
+
+	PauseMenu m_PauseMenu;
+
+	void Awake()
+	{
+		m_PauseMenu = GetComponentInChildren<PauseMenu>();
+	}
+
+	public void SceneLoad (string sceneName)
+    {
+		// Needs a PauseMenu on a child; without one, Awake stores null and this call throws.
+		m_PauseMenu.MenuOff();
+        SceneManager.LoadScene(sceneName);
+    }
+
+    public void LoadURL(string url)
+    {
+        Application.OpenURL(url);
+    }
+}
