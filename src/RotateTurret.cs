@@ -15,7 +15,7 @@ public class RotateTurret : MonoBehaviour
     
     private Vector3 deltaPos;
     
-    private int enemyValue;
+    public int enemyValue;
     private float InitailshootDuration;
     bool animationComplete=false;
     bool lastBullet=false;
