@@ -40,7 +40,19 @@ public class ParkingInside : MonoBehaviour {
 		onetimeMoney = true;
 	}
 
+	/// <summary>
+	/// While the player is in the zone the bar fills over 2 s; a full bar parks this spot and pays
+	/// for it once.
+	/// </summary>
 	void Update () {
+		if (Foreground.activeSelf && onetimeMoney) {
+			Foreground.GetComponent<Image>().fillAmount += Time.deltaTime / 2;
+			if (Foreground.GetComponent<Image>().fillAmount >= 1) {
+				onetimeMoney = false;
+				parked = 1;
+				StartCoroutine (WWait ());
+			}
+		}
 	}
 
 	/// <summary>
@@ -70,6 +82,7 @@ public class ParkingInside : MonoBehaviour {
 		{
 			startDetection = true;
 			y = 0;
+			parked = 0;
 			Foreground.SetActive(false);
 			background.SetActive(false);
 			Foreground.GetComponent<Image>().fillAmount = 0;
@@ -81,13 +94,13 @@ public class ParkingInside : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each completed spot adds 100 to Cash and to points. The plus icon appears after 1 s for 1 s,
-	/// then the next spot is set.
+	/// Each completed spot adds 100 to TotalCash and to points. The plus icon appears after 1 s for
+	/// 1 s, then the next spot is set and the bar starts again from empty.
 	/// </summary>
 	IEnumerator WWait()
 	{
 
-		PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 100);
+		PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 100);
 		points += 100;
 		y++;
 		startDetection = true;
@@ -98,6 +111,9 @@ public class ParkingInside : MonoBehaviour {
 		plus.gameObject.SetActive(false);
 		plus.transform.GetComponent<Animation>().enabled = false;
 		SetParking ();
+		Foreground.GetComponent<Image>().fillAmount = 0;
+		parked = 0;
+		onetimeMoney = true;
 
 	}
 
