@@ -296,7 +296,7 @@ public static class Scenes
 		(setAll.gpuicScript, setAll.miniCam, setAll.mainCamera, setAll.bike2Char, setAll.blast, setAll.gpc, setAll.dc) = (ui, miniCam.transform, mainCam.transform, rider.transform, bomb, gpc, dc);
 		(setAll.timeToDetonateText, setAll.distanceText, setAll.alertText) = (Add<Text>("Time To Detonate", canvas, active: false), Add<Text>("Distance Text", canvas, active: false), Add<Text>("Alert Text", canvas));
 		(movement.ManControls, movement.bikeControls, movement.setAll, movement.person, movement.gpc, movement.dc, movement.bombPlant) = (agentControls, bikeControls, setAll, spy, gpc, dc, plant);
-		movement.bomb = Markers("Bomb", 5, i => V(100, 0.5f, 0)).Select(t => { t.parent = zone.transform; t.gameObject.SetActive(false); return t; }).ToArray();
+		movement.bomb = Markers("Bomb", 5, i => V(100, 0.5f, 0)).Select(t => { t.parent = zone.transform; return t; }).ToArray();
 		movement.personRef = Make("Spy Planting", at: V(100, 1, 0), active: false);
 		Clips(movement.personRef, "bombPlant");
 		movement.bikeRef = Make("Bike Ref", at: V(100, 0.5f, 0));

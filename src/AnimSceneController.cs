@@ -251,7 +251,7 @@ public class AnimSceneController : MonoBehaviour
 		// Alpha changes by a fixed step each frame, so fade speed follows frame rate: at 60 fps,
 		// 0.075 per frame adds 4.5 alpha per second.
 		if (isFade) {
-			if (fadePanel.transform.GetComponent<Image> ().color.a < 255) {
+			if (fadePanel.transform.GetComponent<Image> ().color.a < 1) {
 				fadePanel.transform.GetComponent<Image> ().color = fadePanel.transform.GetComponent<Image> ().color + new Color (0, 0, 0, 0.075f);
 			}
 		} else {

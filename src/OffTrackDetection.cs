@@ -32,8 +32,8 @@ public class OffTrackDetection : MonoBehaviour {
 			one = two = three = four = false;
 		}
 		down = transform.TransformDirection(Vector3.down);
-		Debug.DrawRay(transform.localPosition + new Vector3(downOffSet[0].x, downOffSet[0].y, downOffSet[0].z),  down, Color.red);
-		if(Physics.Raycast(transform.localPosition,  down, out hit[0], 2.5f))
+		Debug.DrawRay(transform.position + transform.TransformDirection(downOffSet[0]),  down, Color.red);
+		if(Physics.Raycast(transform.position + transform.TransformDirection(downOffSet[0]),  down, out hit[0], 2.5f))
 		{
 			if(hit[0].collider.tag == "GPlane")
 			{
@@ -44,16 +44,16 @@ public class OffTrackDetection : MonoBehaviour {
 				 
 		}
 
-		Debug.DrawRay (transform.localPosition + new Vector3 (downOffSet [1].x, downOffSet [1].y, downOffSet [1].z), down, Color.red);
-		if (Physics.Raycast (transform.localPosition, down, out hit [1], 2.5f)) {
+		Debug.DrawRay (transform.position + transform.TransformDirection(downOffSet[1]), down, Color.red);
+		if (Physics.Raycast (transform.position + transform.TransformDirection(downOffSet[1]), down, out hit [1], 2.5f)) {
 			if (hit [1].collider.tag == "GPlane") {
 					two = true;
 			}
 		} else {
 				 
 		}
-		Debug.DrawRay(transform.localPosition + new Vector3(downOffSet[2].x, downOffSet[2].y, downOffSet[2].z),  down, Color.red);
-		if(Physics.Raycast(transform.localPosition,  down, out hit[2], 2.5f))
+		Debug.DrawRay(transform.position + transform.TransformDirection(downOffSet[2]),  down, Color.red);
+		if(Physics.Raycast(transform.position + transform.TransformDirection(downOffSet[2]),  down, out hit[2], 2.5f))
 		{
 			if(hit[2].collider.tag == "GPlane")
 			{
@@ -65,8 +65,8 @@ public class OffTrackDetection : MonoBehaviour {
 				 
 		}
 
-		Debug.DrawRay(transform.localPosition + new Vector3(downOffSet[3].x, downOffSet[3].y, downOffSet[3].z),  down, Color.red);
-		if(Physics.Raycast(transform.localPosition,  down, out hit[3], 2.5f))
+		Debug.DrawRay(transform.position + transform.TransformDirection(downOffSet[3]),  down, Color.red);
+		if(Physics.Raycast(transform.position + transform.TransformDirection(downOffSet[3]),  down, out hit[3], 2.5f))
 		{
 			if(hit[3].collider.tag == "GPlane")
 			{

@@ -26,8 +26,9 @@ public class PlayerHit : MonoBehaviour {
 	void Update () {
 		// Each bullet adds 10, so failure needs more than 100. The 11th bullet (110) triggers it,
 		// while 100 does not.
-		if (perHit > maxHit) 
+		if (perHit > maxHit && !EnemyFiring.isPlayerDead) 
 		{
+			EnemyFiring.isPlayerDead = true;
 
 			print("You Failed the city ");
 			player.GetComponent<Animation>().CrossFade("Death");
@@ -49,7 +50,7 @@ public class PlayerHit : MonoBehaviour {
 
 		// Touching an enemy makes the player raise their hands and face the enemy. The mission
 		// fails 6.5 s later.
-		if(obj.gameObject.tag == "Enemy")
+		if(obj.gameObject.tag == "Enemy" && !EnemyFiring.isPlayerDead)
 		{
 			StartCoroutine(DeathWWait ());
 			

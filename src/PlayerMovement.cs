@@ -24,9 +24,9 @@ public class PlayerMovement : MonoBehaviour {
     void Start () 
     {
         lvlNo=PlayerPrefs.GetInt("LevelNo");
-        // Hides only the first three bombs, yet BombPlant can index up to 4 on level 9, so the
-        // array must hold at least five entries.
-        for(int i=0;i<3;i++)
+        // Hides every bomb; BombPlant can index up to 4 on level 9, so the array must hold at
+        // least five entries.
+        for(int i=0;i<bomb.Length;i++)
         {
             bomb[i].gameObject.SetActive(false);
         }

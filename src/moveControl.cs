@@ -92,10 +92,18 @@ public class moveControl : MonoBehaviour {
     
     public void OnBtnTimePlay()
     {
-        // Resumes play at normal speed; recording continues from the rewound state.
+        // Resumes play at normal speed; the frames after the rewound one are dropped, so recording
+        // continues from the rewound state.
         Time.timeScale = 1;
         if (timeSlider != null)
         {
+            int keep = (int)timeSlider.value + 1;
+            listPosition.RemoveRange(keep, finalIndex - keep);
+            listRotation.RemoveRange(keep, finalIndex - keep);
+            TimeRecord.RemoveRange(keep, finalIndex - keep);
+            Health.RemoveRange(keep, finalIndex - keep);
+            startIndex -= finalIndex - keep;
+            finalIndex = keep;
             timeSlider.gameObject.SetActive(false);
         }
         btnPaly.gameObject.SetActive(false);

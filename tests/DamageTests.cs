@@ -20,7 +20,7 @@ public class DamageTests
 		Shoot(p, 1);
 		Assert.Equal(0.1f, p.Get<Image>("Health BG").fillAmount, 3);
 		Assert.Null(p["Enemy Bullet(Clone)"]);
-		p.Do("move Spy 200 1 200", "wait 0.6");
+		p.Do("move Spy 200 1 200", "wait 0.04", "move Spy 200 1 190", "wait 0.04", "move Spy 200 1 200", "wait 0.6");
 		Assert.Equal("HandsUp", p.Get<Animation>("Spy").playing);
 		Assert.Equal(1, PlayerPrefs.GetInt("HandsUp"));
 		Assert.True(EnemyFiring.isPlayerDead);
@@ -42,6 +42,7 @@ public class DamageTests
 		Assert.Equal("Death", p.Get<Animation>("Spy").playing);
 		p.Do("wait 2");
 		Assert.Equal("Mission Failed", p.Text("Fail Text"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Output, "You Failed the city"));
 	}
 
 	[Fact]
@@ -100,5 +101,7 @@ public class DamageTests
 		Assert.False(p.On("Time Slider"));
 		Assert.False(p.On("Play Button"));
 		Assert.False(p["Rewind Button"].activeSelf);
+		p.Do("wait 1.6", "move Bike -200 1 200", "wait 0.04", "send Bike lftprs", "slide \"Time Slider\" 90");
+		Assert.Equal(p.At("Bike Start 1") + Vector3.up, p.At("Bike"));
 	}
 }

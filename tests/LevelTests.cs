@@ -95,17 +95,17 @@ public class LevelTests
 	[Fact]
 	public void PlantingShowsTheLevelsBombThenWins()
 	{
-		using Play p = new Play(3);
+		using Play p = new Play(7);
 		p.Do("send \"Target Zone\" placeBomb", "wait 0.6");
 		Assert.Equal("bombPlant", p.Get<Animation>("Spy Planting").playing);
-		Assert.False(p.On("Bomb 2"));
+		Assert.False(p.On("Bomb 4"));
 		p.Do("wait 3");
-		Assert.True(p.On("Bomb 2"));
+		Assert.True(p.On("Bomb 4"));
 		Assert.False(p.On("Level Complete Panel"));
 		p.Do("wait 4");
 		Assert.True(p.On("Level Complete Panel"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal(4, PlayerPrefs.GetInt("unLockedLevel"));
+		Assert.Equal(8, PlayerPrefs.GetInt("unLockedLevel"));
 	}
 
 	[Fact]

@@ -15,6 +15,9 @@ public class WorldTests
 		using Play p = new Play(1);
 		OffTrackDetection off = p.Get<OffTrackDetection>("Bike");
 		Assert.True(off.one && off.two && off.three && off.four);
+		off.one = off.two = off.three = off.four = false;
+		p.Do("move Bike 0 1 -2000.5", "wait 0.04");
+		Assert.True(off.one && off.two && !off.three && !off.four);
 	}
 
 	[Fact]
